@@ -534,7 +534,7 @@ public partial class UIShop : MonoBehaviour
         if (SelectCharacterType == Global.CharIndex.Gunner)
         {
             gunnerIcon.SetActiveRecursively(false);
-            LvL = DataCache.CurrentPlayerInfo.GetCharacterLevel((int)(Global.CharIndex.Exploder));
+            LvL = DataCache.CurrentPlayerInfo.GetCharacterLevel((int)(Global.CharIndex.Explode));
         }
         else
         {

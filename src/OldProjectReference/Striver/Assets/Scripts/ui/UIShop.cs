@@ -99,7 +99,7 @@ public partial class UIShop : MonoBehaviour {
     }
 
     public void ShowWeaponLlevelUp() {
-        if (SelectEquipType.WEAPON_A == m_SelectEquipType) {
+        if (SelectEquipType.Weapon_A == m_SelectEquipType) {
             ShowWeaponALevelUp();
         } else {
             ShowWeaponBLevelUp();
