@@ -151,7 +151,7 @@ public class UIScrollList : MonoBehaviour
     public void PositionItems()
     {
         for (int i = 0; i < m_items.Count; ++i)
-            m_items[i].transform.position = new Vector3(0, -i * ItemSpacing, 0);
+            m_items[i].transform.localPosition = new Vector3(0, -i * ItemSpacing, 0);
     }
 
     public void RepositionItems() { PositionItems(); }
@@ -169,14 +169,16 @@ public class UIPanelManager
     public enum SHOW_MODE { BringInForward, BringInBack, DismissForward, DismissBack }
 }
 
-// Transitions end at once: bringing in shows the panel, dismissing hides it.
+// Transitions end at once: bringing in shows a hidden panel, dismissing hides it.
 public class UIPanel : MonoBehaviour
 {
     public bool IsTransitioning { get { return false; } }
 
     public void StartTransition(UIPanelManager.SHOW_MODE mode)
     {
-        gameObject.SetActiveRecursively(mode == UIPanelManager.SHOW_MODE.BringInForward || mode == UIPanelManager.SHOW_MODE.BringInBack);
+        bool bringIn = mode == UIPanelManager.SHOW_MODE.BringInForward || mode == UIPanelManager.SHOW_MODE.BringInBack;
+        if (bringIn != gameObject.active)
+            gameObject.SetActiveRecursively(bringIn);
     }
 }
 
@@ -195,7 +197,12 @@ public class EZScreenPlacement : MonoBehaviour
     public Transform relativeObject;
 
     public void PositionOnScreen(int x, int y, float depth) { PositionOnScreen(new Vector3(x, y, depth)); }
-    public void PositionOnScreen(Vector3 pos) { screenPos = pos; }
+    // The screen is the world here (see Camera): the object moves to the pixel position, from its relative object.
+    public void PositionOnScreen(Vector3 pos)
+    {
+        screenPos = pos;
+        transform.position = relativeObject != null ? relativeObject.position + pos : pos;
+    }
 }
 
 // Tweens end at once: the end value is set and the end delegate called.

@@ -1,4 +1,5 @@
 // Stand-ins for the Wi store and Verizon billing SDK wrappers: nothing is ever paid for here.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -29,6 +30,7 @@ public static class VerizonWrapper
     // The purchase is never paid: the store answers "no" to the listener.
     public static void VerizonBuyItem(UIShop.BankButtonType type)
     {
+        Console.WriteLine("Verizon purchase " + type + ": unpaid");
         GameObject.Find("NativeCodeListener").SendMessage("BuyVerizonItemReslutNo", type.ToString());
     }
 }

@@ -199,7 +199,7 @@ namespace UnityEngine
             GameObject copy = new GameObject(parent != null ? name : name + "(Clone)");
             copy.active = active;
             copy.m_transform.parent = parent;
-            copy.m_transform.position = m_transform.position;
+            copy.m_transform.localPosition = m_transform.localPosition;
             copy.m_transform.eulerAngles = m_transform.eulerAngles;
             copy.m_transform.localScale = m_transform.localScale;
             foreach (Component c in m_components)
@@ -226,7 +226,7 @@ namespace UnityEngine
     {
         Transform m_parent;
         internal List<Transform> m_children = new List<Transform>();
-        public Vector3 position;
+        public Vector3 localPosition;
         public Vector3 eulerAngles;
         public Vector3 localScale = new Vector3(1, 1, 1);
 
@@ -241,6 +241,13 @@ namespace UnityEngine
                 if (value != null)
                     value.m_children.Add(this);
             }
+        }
+
+        // Children move with their parent (no rotation or scale is applied).
+        public Vector3 position
+        {
+            get { return m_parent == null ? localPosition : m_parent.position + localPosition; }
+            set { localPosition = m_parent == null ? value : value - m_parent.position; }
         }
 
         public int GetChildCount() { return m_children.Count; }

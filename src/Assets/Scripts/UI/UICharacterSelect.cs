@@ -313,6 +313,8 @@ public class UICharacterSelect : MonoBehaviour
             }
 
             UpdateCharacter();
+            if (m_AboutIsShow)
+                UpdateAboutPos();
             CheckMousePointer();
             if (!m_showInterstitial)
             {
