@@ -107,13 +107,14 @@ namespace UnityEngine
             if (m == null)
                 return false;
             ParameterInfo[] ps = m.GetParameters();
+            object[] values = new object[args.Length];
             for (int i = 0; i < args.Length; ++i)
-                if (args[i] is string && ps[i].ParameterType != typeof(string))
-                    args[i] = ps[i].ParameterType.IsEnum ? Enum.Parse(ps[i].ParameterType, (string)args[i])
-                        : Convert.ChangeType(args[i], ps[i].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
+                values[i] = !(args[i] is string) || ps[i].ParameterType == typeof(string) ? args[i]
+                    : ps[i].ParameterType.IsEnum ? Enum.Parse(ps[i].ParameterType, (string)args[i])
+                    : Convert.ChangeType(args[i], ps[i].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
             try
             {
-                m.Invoke(this, args);
+                m.Invoke(this, values);
             }
             catch (TargetInvocationException e)
             {
@@ -184,7 +185,7 @@ namespace UnityEngine
             bool found = false;
             foreach (Component c in m_components.ToArray())
                 if (c is MonoBehaviour && !c.m_destroyed)
-                    found |= ((MonoBehaviour)c).Call(methodName, (object[])args.Clone());
+                    found |= ((MonoBehaviour)c).Call(methodName, args);
             return found;
         }
 
@@ -254,7 +255,7 @@ namespace UnityEngine
         public Transform GetChild(int index) { return m_children[index]; }
         public Transform Find(string path) { return FindChild(path); }
 
-        // Follows a/b/c; each missing step is made as an empty active child (the scene's blank placeholder).
+        // Follows a/b/c; each missing step is made as an empty child (the scene's blank placeholder), active as its parent is.
         public Transform FindChild(string path)
         {
             Transform t = this;
@@ -264,6 +265,7 @@ namespace UnityEngine
                 if (next == null)
                 {
                     GameObject go = new GameObject(step);
+                    go.active = t.gameObject.active;
                     if (gameObject.m_isAsset)
                         go.MakeAsset();
                     next = go.transform;

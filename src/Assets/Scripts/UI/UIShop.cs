@@ -198,6 +198,11 @@ public partial class UIShop : MonoBehaviour
     void Start()
     {
         Active = this;
+        GameObject[] hidden = { m_SkillPanel, m_MapPanel, m_EquipTurretPanel, m_SinglePlayer_Difficulty, m_HostSetPanel, m_SearchWaittingPanel, m_SearchListPanel,
+            m_weaponPrevieSubmenu, m_outfitesSubmenu, m_facilitiesUpgradeSubmenu, m_skillUpgradeSubmenu, m_SM_EquipFacilities, m_SM_LanNaming, m_SM_Naming,
+            m_goToMainMenuConfirm, m_networkMessageMenu, m_CharacterLevelUp, m_CharacterSwitch, m_buttonListGameObjct };
+        foreach (GameObject panel in hidden)
+            panel.SetActiveRecursively(false);
         m_selectCharacter = LevelInfo.Active.m_currentCharObjects[0];
         if (PlayerInfo.GetWeaponType(DataCache.CurrentPlayerInfo.GetCurrentWeapon(SelectCharacterType)) == Global.WeaponType.Weapon_2)
             m_SelectEquipType = SelectEquipType.Weapon_B;
