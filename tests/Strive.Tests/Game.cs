@@ -28,13 +28,21 @@ static class Game
     // Runs the commands; returns what the program printed.
     public static string Run(params string[] commands)
     {
+        return Capture(() =>
+        {
+            foreach (string command in commands)
+                Host.Run(command);
+        });
+    }
+
+    public static string Capture(Action action)
+    {
         TextWriter console = Console.Out;
         StringWriter output = new StringWriter();
         Console.SetOut(output);
         try
         {
-            foreach (string command in commands)
-                Host.Run(command);
+            action();
         }
         finally
         {

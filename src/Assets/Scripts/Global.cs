@@ -70,7 +70,7 @@ public class Global
 
     public static string GetLocalHourTime()
     {
-        return DateTime.Now.ToString("HH:mm");
+        return DateTime.Now.Hour.ToString();
     }
 
     public static void LoadScene(string sceneName)
