@@ -523,12 +523,13 @@ public partial class UIShop : MonoBehaviour
 
     void InputNameLostFouces(IKeyFocusable control)
     {
-        name = control.Content;
+        string name = control.Content;
 
         if (name == null || name == string.Empty)
         {
             int controlKeyUp = 0;
             control.SetInputText(m_lastInputName, ref controlKeyUp);
+            name = m_lastInputName;
         }
 
         DataCache.CurrentPlayerInfo.SetPlayerName(name);

@@ -51,8 +51,10 @@ public class MultiplayerTests
         field.Type("Bob_1!");
         Assert.Equal("Bob1", field.Text);
         Assert.Equal("Bob1", DataCache.CurrentPlayerInfo.GetPlayerName());
+        Assert.Equal("UIShop", shop.name);
         field.Type("");
         Assert.Equal(shop.m_lastInputName, field.Text);
+        Assert.Equal(shop.m_lastInputName, DataCache.CurrentPlayerInfo.GetPlayerName());
 
         shop.gameObject.SendMessage("HideSubmenuLanNameing");
         Assert.False(shop.m_SM_LanNaming.active);
