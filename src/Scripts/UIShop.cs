@@ -608,7 +608,7 @@ public partial class UIShop : MonoBehaviour
 
                 string serverName = param[0];
                 int delay = int.Parse(param[1]);
-                if (m_lastSelectServer == i)
+                if (m_lastSelectServer == index)
                 {
                     SetMasterServerInfo(Global.ServerInfoList[i]);
                 }
@@ -631,7 +631,7 @@ public partial class UIShop : MonoBehaviour
                         break;
                 }
 
-                if (m_lastSelectServer == i)
+                if (m_lastSelectServer == index)
                 {
                     chose.SetHideForScroll(false);
                     isFindServer = true;
