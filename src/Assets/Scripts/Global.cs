@@ -23,12 +23,12 @@ public class Global
     // The saved language is a TextDataEnum value.
     public enum LanguageIndex
     {
-        English = TextDataEnum.ENGLISH,
-        ChineseHs = TextDataEnum.CHINESE,
-        Korean = TextDataEnum.KOREAN,
-        Turkey = TextDataEnum.TURKEY,
-        Arabic = TextDataEnum.ARABIC,
-        ChineseHt = TextDataEnum.CHINESETRA,
+        English = (int)TextDataEnum.ENGLISH,
+        ChineseHs = (int)TextDataEnum.CHINESE,
+        Korean = (int)TextDataEnum.KOREAN,
+        Turkey = (int)TextDataEnum.TURKEY,
+        Arabic = (int)TextDataEnum.ARABIC,
+        ChineseHt = (int)TextDataEnum.CHINESETRA,
     }
 
     public static string FlurryAndroidUseId = "StriveAndroid";
