@@ -91,7 +91,7 @@ public class NativeCodeListener : MonoBehaviour
             Debug.Log("pause false");
         }
 
-        if (pause)
+        if (!pause)
         {
             FlurryManager.LogEventWithPara("StartGameSession", Global.GetLocalHourTime(), "Enter Game");
         }

@@ -101,8 +101,10 @@ public class NativeTests
         Game.Start();
         string paused = Game.Run("send NativeCodeListener OnApplicationPause true");
         Assert.Contains("Flurry session end", paused);
-        Assert.Contains("Flurry event StartGameSession Enter Game=" + Global.GetLocalHourTime(), paused);
-        Assert.Contains("Flurry session start " + Global.FlurryAndroidUseId, Game.Run("send NativeCodeListener OnApplicationPause false"));
+        Assert.DoesNotContain("StartGameSession", paused);
+        string resumed = Game.Run("send NativeCodeListener OnApplicationPause false");
+        Assert.Contains("Flurry session start " + Global.FlurryAndroidUseId, resumed);
+        Assert.Contains("Flurry event StartGameSession Enter Game=" + Global.GetLocalHourTime(), resumed);
         Assert.Contains("Flurry session end", Game.Run("send NativeCodeListener OnApplicationQuit"));
         Game.Run("send NativeCodeListener ExitGame x");
         Assert.True(Application.m_quit);
