@@ -123,8 +123,10 @@ public static class Host
                 case "key":
                     KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1]);
                     Input.m_keys.Add(key);
+                    Input.m_keysDown.Add(key);
                     Frames(1);
                     Input.m_keys.Remove(key);
+                    Input.m_keysDown.Remove(key);
                     break;
                 case "type":
                     Find(words[1]).GetComponent<UITextField>().Type(line.Trim().Substring(line.Trim().IndexOf(words[1]) + words[1].Length).Trim());

@@ -107,10 +107,12 @@ namespace UnityEngine
     public static class Input
     {
         public static HashSet<KeyCode> m_keys = new HashSet<KeyCode>();
+        public static HashSet<KeyCode> m_keysDown = new HashSet<KeyCode>();
         public static bool m_mouseDown, m_mouseUp;
         public static Vector3 mousePosition;
 
         public static bool GetKey(KeyCode key) { return m_keys.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return m_keysDown.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && m_mouseDown; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && m_mouseUp; }
     }

@@ -307,7 +307,7 @@ public class UICharacterSelect : MonoBehaviour
         }
         else
         {
-            if (Input.GetKey(KeyCode.Escape))
+            if (Input.GetKeyDown(KeyCode.Escape))
             {
                 ShowQuitGameSubmenu();
             }

@@ -220,7 +220,7 @@ public partial class UIShop : MonoBehaviour
     {
         m_equipWeaponfitsTime -= Time.deltaTime;
         m_equipOutfitsTime -= Time.deltaTime;
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
             ShowQuitGameSubmenu();
     }
 
