@@ -652,7 +652,7 @@ public class UICharacterSelect : MonoBehaviour
         MaskUp.Start();
 
         MaskDown.PixelSize = new Vector2(Screen.width + 10, MaskDown.ImageSize.y);
-        MaskUp.PixelSize = new Vector2(Screen.width + 10, MaskDown.ImageSize.y);
+        MaskUp.PixelSize = new Vector2(Screen.width + 10, MaskUp.ImageSize.y);
 
         m_SubmenuBG.SetActiveRecursively(false);
     }
