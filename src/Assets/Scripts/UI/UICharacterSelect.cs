@@ -245,40 +245,40 @@ public class UICharacterSelect : MonoBehaviour
 
     void UpdateButtonList()
     {
-        EZScreenPlacement esForAbout = (EZScreenPlacement)m_buttonList.transform.FindChild("About").GetComponent<EZScreenPlacement>();
-        EZScreenPlacement esForAchievement = (EZScreenPlacement)m_buttonList.transform.FindChild("Achievement").GetComponent<EZScreenPlacement>();
-        EZScreenPlacement esForLeaderBoard = (EZScreenPlacement)m_buttonList.transform.FindChild("LeaderBoard").GetComponent<EZScreenPlacement>();
-        EZScreenPlacement esForOption = (EZScreenPlacement)m_buttonList.transform.FindChild("Option").GetComponent<EZScreenPlacement>();
-        EZScreenPlacement esForWiGames = (EZScreenPlacement)m_buttonList.transform.FindChild("WiGames").GetComponent<EZScreenPlacement>();
-        EZScreenPlacement esForWiHome = (EZScreenPlacement)m_buttonList.transform.FindChild("WiHome").GetComponent<EZScreenPlacement>();
-        EZScreenPlacement esForMoreGames = (EZScreenPlacement)m_buttonList.transform.FindChild("MoreGames").GetComponent<EZScreenPlacement>();
+        EZScreenPlacement esForAbout = m_buttonList.transform.FindChild("About").GetComponent<EZScreenPlacement>();
+        EZScreenPlacement esForAchievement = m_buttonList.transform.FindChild("Achievement").GetComponent<EZScreenPlacement>();
+        EZScreenPlacement esForLeaderBoard = m_buttonList.transform.FindChild("LeaderBoard").GetComponent<EZScreenPlacement>();
+        EZScreenPlacement esForOption = m_buttonList.transform.FindChild("Option").GetComponent<EZScreenPlacement>();
+        EZScreenPlacement esForWiGames = m_buttonList.transform.FindChild("WiGames").GetComponent<EZScreenPlacement>();
+        EZScreenPlacement esForWiHome = m_buttonList.transform.FindChild("WiHome").GetComponent<EZScreenPlacement>();
+        EZScreenPlacement esForMoreGames = m_buttonList.transform.FindChild("MoreGames").GetComponent<EZScreenPlacement>();
 
         Transform trans_WPlus = m_buttonList.transform.FindChild("WPlus");
         EZScreenPlacement esForWPlus = null;
         if (trans_WPlus)
         {
-            esForWPlus = (EZScreenPlacement)trans_WPlus.GetComponent<EZScreenPlacement>();
+            esForWPlus = trans_WPlus.GetComponent<EZScreenPlacement>();
         }
 
-        Transform trans_WPlusInvite = (Transform)m_buttonList.transform.FindChild("WPlusInvite");
+        Transform trans_WPlusInvite = m_buttonList.transform.FindChild("WPlusInvite");
         EZScreenPlacement esForWPlusInvite = null;
         if (trans_WPlusInvite)
         {
-            esForWPlusInvite = (EZScreenPlacement)trans_WPlusInvite.GetComponent<EZScreenPlacement>();
+            esForWPlusInvite = trans_WPlusInvite.GetComponent<EZScreenPlacement>();
         }
 
-        Transform trans_WPlusLeaderboard = (Transform)m_buttonList.transform.FindChild("WPlusLeaderboard");
+        Transform trans_WPlusLeaderboard = m_buttonList.transform.FindChild("WPlusLeaderboard");
         EZScreenPlacement esForWPlusLeaderboard = null;
         if (trans_WPlusLeaderboard)
         {
-            esForWPlusLeaderboard = (EZScreenPlacement)trans_WPlusLeaderboard.GetComponent<EZScreenPlacement>();
+            esForWPlusLeaderboard = trans_WPlusLeaderboard.GetComponent<EZScreenPlacement>();
         }
 
-        Transform trans_WPlusInviteCode = (Transform)m_buttonList.transform.FindChild("WPlusInviteCode");
+        Transform trans_WPlusInviteCode = m_buttonList.transform.FindChild("WPlusInviteCode");
         EZScreenPlacement esForWPlusInviteCode = null;
         if (trans_WPlusInviteCode)
         {
-            esForWPlusInviteCode = (EZScreenPlacement)trans_WPlusInviteCode.GetComponent<EZScreenPlacement>();
+            esForWPlusInviteCode = trans_WPlusInviteCode.GetComponent<EZScreenPlacement>();
             esForWPlusInviteCode.gameObject.SetActiveRecursively(false);
         }
 
@@ -338,7 +338,7 @@ public class UICharacterSelect : MonoBehaviour
                     {
                         c.transform.eulerAngles = new Vector3(0, 214, 0);
 
-                        Vector3 targetPos = new Vector3((int)(Screen.width / 20 * 9), 70, 3.6f);
+                        Vector3 targetPos = new Vector3(Screen.width / 20 * 9, 70, 3.6f);
                         Vector3 pos = Camera.mainCamera.ScreenToWorldPoint(targetPos);
                         pos.z = c.transform.position.z;
                         c.transform.position = pos;
@@ -360,7 +360,7 @@ public class UICharacterSelect : MonoBehaviour
                         }
 
                         c.transform.eulerAngles = new Vector3(0, 164, 0);
-                        Vector3 targetPos = new Vector3((int)(Screen.width / 20 * 12), 70, 3.6f);
+                        Vector3 targetPos = new Vector3(Screen.width / 20 * 12, 70, 3.6f);
                         Vector3 pos = Camera.mainCamera.ScreenToWorldPoint(targetPos);
                         pos.z = c.transform.position.z + 1;
                         c.transform.position = pos;
@@ -579,33 +579,33 @@ public class UICharacterSelect : MonoBehaviour
             EZScreenPlacement esForWPlus = null;
             if (trans_WPlus)
             {
-                esForWPlus = (EZScreenPlacement)trans_WPlus.GetComponent<EZScreenPlacement>();
+                esForWPlus = trans_WPlus.GetComponent<EZScreenPlacement>();
             }
 
-            Transform trans_WPlusInvite = (Transform)m_buttonList.transform.FindChild("WPlusInvite");
+            Transform trans_WPlusInvite = m_buttonList.transform.FindChild("WPlusInvite");
             EZScreenPlacement esForWPlusInvite = null;
             if (trans_WPlusInvite)
             {
-                esForWPlusInvite = (EZScreenPlacement)trans_WPlusInvite.GetComponent<EZScreenPlacement>();
+                esForWPlusInvite = trans_WPlusInvite.GetComponent<EZScreenPlacement>();
             }
 
-            Transform trans_WPlusLeaderboard = (Transform)m_buttonList.transform.FindChild("WPlusLeaderboard");
+            Transform trans_WPlusLeaderboard = m_buttonList.transform.FindChild("WPlusLeaderboard");
             EZScreenPlacement esForWPlusLeaderboard = null;
             if (trans_WPlusLeaderboard)
             {
-                esForWPlusLeaderboard = (EZScreenPlacement)trans_WPlusLeaderboard.GetComponent<EZScreenPlacement>();
+                esForWPlusLeaderboard = trans_WPlusLeaderboard.GetComponent<EZScreenPlacement>();
             }
 
-            Transform trans_WPlusInviteCode = (Transform)m_buttonList.transform.FindChild("WPlusInviteCode");
+            Transform trans_WPlusInviteCode = m_buttonList.transform.FindChild("WPlusInviteCode");
             EZScreenPlacement esForWPlusInviteCode = null;
             if (trans_WPlusInviteCode)
             {
-                esForWPlusInviteCode = (EZScreenPlacement)trans_WPlusInviteCode.GetComponent<EZScreenPlacement>();
+                esForWPlusInviteCode = trans_WPlusInviteCode.GetComponent<EZScreenPlacement>();
             }
 
             m_buttonList.SetActiveRecursively(false);
-            EZScreenPlacement esForAbout = (EZScreenPlacement)m_buttonList.transform.FindChild("About").GetComponent<EZScreenPlacement>();
-            EZScreenPlacement esForOption = (EZScreenPlacement)m_buttonList.transform.FindChild("Option").GetComponent<EZScreenPlacement>();
+            EZScreenPlacement esForAbout = m_buttonList.transform.FindChild("About").GetComponent<EZScreenPlacement>();
+            EZScreenPlacement esForOption = m_buttonList.transform.FindChild("Option").GetComponent<EZScreenPlacement>();
 
             esForAbout.gameObject.SetActiveRecursively(true);
             esForOption.gameObject.SetActiveRecursively(true);
@@ -643,10 +643,10 @@ public class UICharacterSelect : MonoBehaviour
     }
     public void InitMusic()
     {
-        UIRadioBtn musicButtonOn = (UIRadioBtn)m_OperationSubmenu.transform.FindChild("MusicButton").GetComponent<UIRadioBtn>();
+        UIRadioBtn musicButtonOn = m_OperationSubmenu.transform.FindChild("MusicButton").GetComponent<UIRadioBtn>();
         musicButtonOn.Value = true;
-        PackedSprite MaskDown = (PackedSprite)m_SubmenuBG.transform.FindChild("MaskDown").GetComponent<PackedSprite>();
-        PackedSprite MaskUp = (PackedSprite)m_SubmenuBG.transform.FindChild("MaskUp").GetComponent<PackedSprite>();
+        PackedSprite MaskDown = m_SubmenuBG.transform.FindChild("MaskDown").GetComponent<PackedSprite>();
+        PackedSprite MaskUp = m_SubmenuBG.transform.FindChild("MaskUp").GetComponent<PackedSprite>();
 
         MaskDown.Start();
         MaskUp.Start();
@@ -905,11 +905,11 @@ public class UICharacterSelect : MonoBehaviour
 
     public void InitAbout()
     {
-        m_AboutReturn = ((Transform)m_AboutSubmenu.transform.FindChild("ReturnButton")).gameObject;
+        m_AboutReturn = m_AboutSubmenu.transform.FindChild("ReturnButton").gameObject;
         m_AboutReturn.transform.parent = null;
 
-        m_ThankPlaySp = (EZScreenPlacement)m_AboutSubmenu.transform.FindChild("SpecialThanks").GetComponent<EZScreenPlacement>();
-        m_AboutManger = (EZScreenPlacement)m_AboutSubmenu.transform.GetComponent<EZScreenPlacement>();
+        m_ThankPlaySp = m_AboutSubmenu.transform.FindChild("SpecialThanks").GetComponent<EZScreenPlacement>();
+        m_AboutManger = m_AboutSubmenu.transform.GetComponent<EZScreenPlacement>();
 
         m_AboutStarPos = new Vector3(0, -500, 50);
         m_AboutEndPos = new Vector3((int)m_ThankPlaySp.screenPos.x, -75, (int)m_ThankPlaySp.screenPos.z);
@@ -927,9 +927,9 @@ public class UICharacterSelect : MonoBehaviour
 
         m_AboutReturn.SetActiveRecursively(false);
 
-        EZScreenPlacement creditsEs = (EZScreenPlacement)m_AboutSubmenu.transform.FindChild("Credits").GetComponent<EZScreenPlacement>();
-        EZScreenPlacement specialThanksEs = (EZScreenPlacement)m_AboutSubmenu.transform.FindChild("SpecialThanks").GetComponent<EZScreenPlacement>();
-        EZScreenPlacement thankplayerEs = (EZScreenPlacement)m_AboutSubmenu.transform.FindChild("ThankPlayer").GetComponent<EZScreenPlacement>();
+        EZScreenPlacement creditsEs = m_AboutSubmenu.transform.FindChild("Credits").GetComponent<EZScreenPlacement>();
+        EZScreenPlacement specialThanksEs = m_AboutSubmenu.transform.FindChild("SpecialThanks").GetComponent<EZScreenPlacement>();
+        EZScreenPlacement thankplayerEs = m_AboutSubmenu.transform.FindChild("ThankPlayer").GetComponent<EZScreenPlacement>();
 
         creditsEs.PositionOnScreen((int)creditsEs.screenPos.x, (int)creditsEs.screenPos.y - 100, creditsEs.screenPos.z);
         specialThanksEs.PositionOnScreen((int)specialThanksEs.screenPos.x, (int)specialThanksEs.screenPos.y - 100, specialThanksEs.screenPos.z);
@@ -973,34 +973,34 @@ public class UICharacterSelect : MonoBehaviour
 
     public void UpdateAboutText()
     {
-        SpriteText AboutTitle = (SpriteText)m_AboutSubmenu.transform.FindChild("AboutManger/AboutTitle").GetComponent<SpriteText>();
-        SpriteText AboutText = (SpriteText)m_AboutSubmenu.transform.FindChild("AboutManger/AboutText").GetComponent<SpriteText>();
-        EZScreenPlacement aboutManger = (EZScreenPlacement)m_AboutSubmenu.transform.FindChild("AboutManger").GetComponent<EZScreenPlacement>();
-        EZScreenPlacement creditBoardText = (EZScreenPlacement)m_AboutSubmenu.transform.FindChild("Credits").GetComponent<EZScreenPlacement>();
-        EZScreenPlacement specialThanksText = (EZScreenPlacement)m_AboutSubmenu.transform.FindChild("SpecialThanks").GetComponent<EZScreenPlacement>();
-        EZScreenPlacement ThankPlayerText = (EZScreenPlacement)m_AboutSubmenu.transform.FindChild("ThankPlayer").GetComponent<EZScreenPlacement>();
+        SpriteText AboutTitle = m_AboutSubmenu.transform.FindChild("AboutManger/AboutTitle").GetComponent<SpriteText>();
+        SpriteText AboutText = m_AboutSubmenu.transform.FindChild("AboutManger/AboutText").GetComponent<SpriteText>();
+        EZScreenPlacement aboutManger = m_AboutSubmenu.transform.FindChild("AboutManger").GetComponent<EZScreenPlacement>();
+        EZScreenPlacement creditBoardText = m_AboutSubmenu.transform.FindChild("Credits").GetComponent<EZScreenPlacement>();
+        EZScreenPlacement specialThanksText = m_AboutSubmenu.transform.FindChild("SpecialThanks").GetComponent<EZScreenPlacement>();
+        EZScreenPlacement ThankPlayerText = m_AboutSubmenu.transform.FindChild("ThankPlayer").GetComponent<EZScreenPlacement>();
 
         AboutText.Text = DataTables.GetTextDataByID(103, LanguageType)
             + DataTables.GetTextDataByID(385, LanguageType);
         AboutTitle.Text = DataTables.GetTextDataByID(254, LanguageType);
 
 
-        SpriteText CreditsText = (SpriteText)m_AboutSubmenu.transform.FindChild("Credits/CreditsTitle").GetComponent<SpriteText>();
-        SpriteText ArtWork = (SpriteText)m_AboutSubmenu.transform.FindChild("Credits/ArtWork").GetComponent<SpriteText>();
-        SpriteText ArtWorkName = (SpriteText)m_AboutSubmenu.transform.FindChild("Credits/ArtWorkName").GetComponent<SpriteText>();
-        SpriteText GameDesigner = (SpriteText)m_AboutSubmenu.transform.FindChild("Credits/GameDesigner").GetComponent<SpriteText>();
-        SpriteText GameDesignerName = (SpriteText)m_AboutSubmenu.transform.FindChild("Credits/GameDesignerName").GetComponent<SpriteText>();
-        SpriteText Program = (SpriteText)m_AboutSubmenu.transform.FindChild("Credits/Program").GetComponent<SpriteText>();
-        SpriteText ProgramName1 = (SpriteText)m_AboutSubmenu.transform.FindChild("Credits/ProgramName1").GetComponent<SpriteText>();
-        SpriteText ProgramName2 = (SpriteText)m_AboutSubmenu.transform.FindChild("Credits/ProgramName2").GetComponent<SpriteText>();
-        SpriteText Sound = (SpriteText)m_AboutSubmenu.transform.FindChild("Credits/Sound").GetComponent<SpriteText>();
-        SpriteText SoundName = (SpriteText)m_AboutSubmenu.transform.FindChild("Credits/SoundName").GetComponent<SpriteText>();
+        SpriteText CreditsText = m_AboutSubmenu.transform.FindChild("Credits/CreditsTitle").GetComponent<SpriteText>();
+        SpriteText ArtWork = m_AboutSubmenu.transform.FindChild("Credits/ArtWork").GetComponent<SpriteText>();
+        SpriteText ArtWorkName = m_AboutSubmenu.transform.FindChild("Credits/ArtWorkName").GetComponent<SpriteText>();
+        SpriteText GameDesigner = m_AboutSubmenu.transform.FindChild("Credits/GameDesigner").GetComponent<SpriteText>();
+        SpriteText GameDesignerName = m_AboutSubmenu.transform.FindChild("Credits/GameDesignerName").GetComponent<SpriteText>();
+        SpriteText Program = m_AboutSubmenu.transform.FindChild("Credits/Program").GetComponent<SpriteText>();
+        SpriteText ProgramName1 = m_AboutSubmenu.transform.FindChild("Credits/ProgramName1").GetComponent<SpriteText>();
+        SpriteText ProgramName2 = m_AboutSubmenu.transform.FindChild("Credits/ProgramName2").GetComponent<SpriteText>();
+        SpriteText Sound = m_AboutSubmenu.transform.FindChild("Credits/Sound").GetComponent<SpriteText>();
+        SpriteText SoundName = m_AboutSubmenu.transform.FindChild("Credits/SoundName").GetComponent<SpriteText>();
 
-        SpriteText SpecialThanks1 = (SpriteText)m_AboutSubmenu.transform.FindChild("SpecialThanks/Name1").GetComponent<SpriteText>();
-        SpriteText SpecialThanks2 = (SpriteText)m_AboutSubmenu.transform.FindChild("SpecialThanks/Name2").GetComponent<SpriteText>();
-        SpriteText SpecialThanks3 = (SpriteText)m_AboutSubmenu.transform.FindChild("SpecialThanks/Name3").GetComponent<SpriteText>();
-        SpriteText ThankPlayer = (SpriteText)m_AboutSubmenu.transform.FindChild("ThankPlayer").GetComponent<SpriteText>();
-        SpriteText SpecialThanksTitle = (SpriteText)m_AboutSubmenu.transform.FindChild("SpecialThanks/SpecialThanksTitle").GetComponent<SpriteText>();
+        SpriteText SpecialThanks1 = m_AboutSubmenu.transform.FindChild("SpecialThanks/Name1").GetComponent<SpriteText>();
+        SpriteText SpecialThanks2 = m_AboutSubmenu.transform.FindChild("SpecialThanks/Name2").GetComponent<SpriteText>();
+        SpriteText SpecialThanks3 = m_AboutSubmenu.transform.FindChild("SpecialThanks/Name3").GetComponent<SpriteText>();
+        SpriteText ThankPlayer = m_AboutSubmenu.transform.FindChild("ThankPlayer").GetComponent<SpriteText>();
+        SpriteText SpecialThanksTitle = m_AboutSubmenu.transform.FindChild("SpecialThanks/SpecialThanksTitle").GetComponent<SpriteText>();
 
         SpecialThanksTitle.Text = DataTables.GetTextDataByID(257, LanguageType);
         CreditsText.Text = DataTables.GetTextDataByID(105, LanguageType);
@@ -1082,10 +1082,10 @@ public class UICharacterSelect : MonoBehaviour
 
         if (LanguageType != TextDataEnum.ARABIC)
         {
-            SpriteText Translation = (SpriteText)m_AboutSubmenu.transform.FindChild("Credits/Translation").GetComponent<SpriteText>();
-            SpriteText TranslationName = (SpriteText)m_AboutSubmenu.transform.FindChild("Credits/TranslationName").GetComponent<SpriteText>();
-            ((SpriteText)Translation).gameObject.active = false;
-            ((SpriteText)TranslationName).gameObject.active = false;
+            SpriteText Translation = m_AboutSubmenu.transform.FindChild("Credits/Translation").GetComponent<SpriteText>();
+            SpriteText TranslationName = m_AboutSubmenu.transform.FindChild("Credits/TranslationName").GetComponent<SpriteText>();
+            Translation.gameObject.active = false;
+            TranslationName.gameObject.active = false;
         }
     }
 

@@ -603,7 +603,7 @@ public partial class UIShop : MonoBehaviour
 
 
         float itemHeight = button.ImageSize.y;
-        float extraEndSpacing = (float)(buttonList.extraEndSpacing);
+        float extraEndSpacing = buttonList.extraEndSpacing;
 
         float needScrollListHeightValue = itemHeight * 5f + 50f + extraEndSpacing * 2f;
         float limitScrollListHeight = Screen.height - 110 - UpAreaHeight;
