@@ -144,15 +144,13 @@ public class UICharacterSelect : MonoBehaviour
     {
         if (type == Global.CharIndex.Explode)
         {
-            GameObject obj = m_ProfileUnlockExploadPerfab;
             m_ProfileUnlockExploadPerfab.SetActiveRecursively(true);
-            m_ProfileUnlockExpload = obj;
+            m_ProfileUnlockExpload = m_ProfileUnlockExploadPerfab;
             UpdateUnlockProfileText(m_ProfileUnlockExpload, type);
         }
         else
         {
-            GameObject obj = m_ProfileUnlockGunPerfab;
-            m_ProfileUnlockGuner = obj;
+            m_ProfileUnlockGuner = m_ProfileUnlockGunPerfab;
             UpdateUnlockProfileText(m_ProfileUnlockGuner, type);
         }
     }

@@ -195,8 +195,6 @@ public partial class UIShop : MonoBehaviour
     {
         if (m_menuBG.AnimateAlphaFinish)
         {
-            Color a = m_menuBGColor;
-            Color b = Color.black;
             AnimatePosition.Do(m_selectCharacter, EZAnimation.ANIM_MODE.FromTo, m_selectCharacterStarPos, m_selectCharacterEndPos, EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Linear), .5f, 0f, null, null);
         }
 
@@ -206,8 +204,6 @@ public partial class UIShop : MonoBehaviour
     {
         if (m_menuBG.AnimateAlphaFinish)
         {
-            Color a = Color.black;
-            Color b = m_menuBGColor;
             AnimatePosition.Do(m_selectCharacter, EZAnimation.ANIM_MODE.FromTo, m_selectCharacterEndPos, m_selectCharacterStarPos, EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Linear), .5f, 0f, null, null);
         }
     }

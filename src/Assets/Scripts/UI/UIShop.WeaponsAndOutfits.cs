@@ -349,7 +349,6 @@ public partial class UIShop : MonoBehaviour {
                 if (objEquipment) {
                     Equipment equipment = objEquipment.GetComponent<Equipment>();
                     if (equipment) {
-                        PlayerInfo.EquipmentStatus status = DataCache.CurrentPlayerInfo.GetEquipStatus(eqipName);
                         UpdateEquipButton(entity, equipment, eqipName, Actor.EquipEnum.Weapon, m_weaponCollect);
                     }
                 }
@@ -375,10 +374,9 @@ public partial class UIShop : MonoBehaviour {
 	}
 
     void UpdateOutfitesList(string equipName) {
-        UIScrollList outfitesList = m_outfitsScroll;
         Actor.EquipEnum equipType = GetEquipTypeWithName(equipName);
-        for (int j = 0; j < outfitesList.Count; j++) {
-            GameObject obj = outfitesList.GetItem(j).gameObject;
+        for (int j = 0; j < m_outfitsScroll.Count; j++) {
+            GameObject obj = m_outfitsScroll.GetItem(j).gameObject;
             for (int i = 0; i < obj.transform.GetChildCount(); i++) {
                 GameObject entity = obj.transform.GetChild(i).gameObject;
                 string eqipName = entity.transform.FindChild("Button").GetComponent<UIButton>().ButtonStrParam;
@@ -387,14 +385,13 @@ public partial class UIShop : MonoBehaviour {
                 if (objEquipment) {
                     Equipment equipment = objEquipment.GetComponent<Equipment>();
                     if (equipment) {
-                        PlayerInfo.EquipmentStatus status = DataCache.CurrentPlayerInfo.GetEquipStatus(eqipName);
                         UpdateEquipButton(entity, equipment, eqipName, Actor.EquipEnum.Pants, m_outfitsCollect);
                     }
                 }
             }
         }
 
-        outfitesList.PositionItems();
+        m_outfitsScroll.PositionItems();
     }
 
     private void EquipWeapon(string weaponName) {
