@@ -714,8 +714,8 @@ public class UICharacterSelect : MonoBehaviour
 
     public void ChangeLanguageCht()
     {
-        int ar = DataCache.CurrentPlayerInfo.GetLanguage();
-        if (ar != (int)Global.LanguageIndex.ChineseHt)
+        int cht = DataCache.CurrentPlayerInfo.GetLanguage();
+        if (cht != (int)Global.LanguageIndex.ChineseHt)
         {
             LanguageType = TextDataEnum.CHINESETRA;
             DataCache.CurrentPlayerInfo.SetLanguage((int)LanguageType);

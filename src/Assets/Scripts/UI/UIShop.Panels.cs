@@ -13,7 +13,7 @@ public partial class UIShop : MonoBehaviour
             return;
         }
 
-        bool bLock = false;
+        bool isUnlock = false;
         GameObject equipPerfab = Actor.GetEquipPerfabObject(equipName, GetEquipTypeWithName(equipName), SelectCharacterType);
         Equipment equip = null;
         if (equipPerfab)
@@ -24,7 +24,7 @@ public partial class UIShop : MonoBehaviour
                 int wavelevel = DataCache.CurrentPlayerInfo.GetWaveLevel((int)UICharacterSelect.SelectCharacterType);
                 if (equip.m_unlockLevel <= wavelevel)
                 {
-                    bLock = true;
+                    isUnlock = true;
                 }
             }
         }
@@ -56,7 +56,7 @@ public partial class UIShop : MonoBehaviour
         ownEffectText.Hide(true);
         ownEffectText.IsNeedAlwayHide = true;
 
-        if (bLock || equipStatus == PlayerInfo.EquipmentStatus.Equipped
+        if (isUnlock || equipStatus == PlayerInfo.EquipmentStatus.Equipped
             || equipStatus == PlayerInfo.EquipmentStatus.Prepared
             || equipStatus == PlayerInfo.EquipmentStatus.Owned)
         {
@@ -153,7 +153,7 @@ public partial class UIShop : MonoBehaviour
             break;
             default:
             {
-                if (bLock)
+                if (isUnlock)
                 {
                     button.Hide(true);
                     button.IsNeedAlwayHide = true;

@@ -185,9 +185,9 @@ public partial class UIShop : MonoBehaviour {
 		Equipment equipment = Actor.GetEquipPerfabObject(WeaponName, Actor.EquipEnum.Weapon, SelectCharacterType).GetComponent<Equipment>();
 		weaponNameText.Text = DataTables.GetTextDataByID(equipment.m_nameTextId, LanguageType);
 		
-        int mapData = DataCache.CurrentPlayerInfo.GetWaveLevel((int)UICharacterSelect.SelectCharacterType);
+        int waveLevel = DataCache.CurrentPlayerInfo.GetWaveLevel((int)UICharacterSelect.SelectCharacterType);
 		bool isUnlock = false;
-        if (equipment.m_unlockLevel <= mapData) {
+        if (equipment.m_unlockLevel <= waveLevel) {
             isUnlock = true;
         }
 		
@@ -428,18 +428,18 @@ public partial class UIShop : MonoBehaviour {
                 m_outfitsIconGameobject.transform.parent = iconBG;
                 outfitsIconEzSprite.PositionOnScreen(0, 0, -2);
                 GameObject recoder = m_outfitesSubmenu.transform.FindChild("Recoder").gameObject;
-                bool loop = false;
+                bool notEnoughMoney = false;
                 int priceMoney = 0;
                 if (equipment.GetHardCurrency() > 0) {
                     if (DataCache.CurrentPlayerInfo.GetRealSilicon() < equipment.GetHardCurrency()) {
-                        loop = true;
+                        notEnoughMoney = true;
                     }
                     priceMoney = equipment.GetHardCurrency();
                     moneyIcon.Hide(true);
                     hardMoneyIcon.Hide(false);
                 } else if (equipment.GetSoftCurrency() > 0) {
                     if (DataCache.CurrentPlayerInfo.GetRealGold() < equipment.GetSoftCurrency()) {
-                        loop = true;
+                        notEnoughMoney = true;
                     }
                     priceMoney = equipment.GetSoftCurrency();
                     moneyIcon.Hide(false);
@@ -452,7 +452,7 @@ public partial class UIShop : MonoBehaviour {
                 hardMoneyIcon.GetComponent<EZScreenPlacement>().PositionOnScreen(-moneyWidth / 2, 0, 0);
                 moneyIcon.GetComponent<EZScreenPlacement>().PositionOnScreen(-moneyWidth / 2, 0, 0);
 
-                if (loop) {
+                if (notEnoughMoney) {
                     moneyText.SetColor(MenuColorRed);
                     moneyText.gameObject.animation.Play(Global.Animation_Blink, PlayMode.StopAll);
                     if (equipment.GetHardCurrency() > 0) {
@@ -491,9 +491,9 @@ public partial class UIShop : MonoBehaviour {
 
                 PlayShowSubMenuAnimation(m_outfitesSubmenu);
 				
-		        int mapData = DataCache.CurrentPlayerInfo.GetWaveLevel((int)UICharacterSelect.SelectCharacterType);
+		        int waveLevel = DataCache.CurrentPlayerInfo.GetWaveLevel((int)UICharacterSelect.SelectCharacterType);
 				bool isUnlock = false;
-		        if (equipment.m_unlockLevel <= mapData) {
+		        if (equipment.m_unlockLevel <= waveLevel) {
 		            isUnlock = true;
 		        }
 				SpriteText lockedText = m_outfitesSubmenu.transform.FindChild("Text_Locked").GetComponent<SpriteText>();
