@@ -939,7 +939,7 @@ public class UICharacterSelect : MonoBehaviour
 
         if (m_buyExploadButton)
         {
-            int levelIndex = DataCache.CurrentPlayerInfo.GetWaveLevel(1);
+            int levelIndex = DataCache.CurrentPlayerInfo.GetWaveLevel((int)Global.CharIndex.Gunner);
             if (levelIndex >= Global.EXPLODE_UNLOCK_LEVEL && !DataCache.CurrentPlayerInfo.IsCanSelectExpload())
             {
                 DataCache.CurrentPlayerInfo.SetCanSelectExpload(true);
